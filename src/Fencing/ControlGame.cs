@@ -115,9 +115,10 @@ namespace Fencing {
 					currentTimeMinutes = 0;
 					currentTimeSeconds = 0;
 					GameOver ();
+					// Time is up: the clock stays at 00:00.
+					return;
 				}
 			}
-			// On time up this still runs once more after GameOver, so seconds end at -1 here.
 			currentTimeSeconds--;
 			Timer.text = DefineTimerText ();
 		}
