@@ -108,7 +108,7 @@ namespace Example
             Engine.Run(seconds);
         }
 
-        /// <summary>The scene's name and each active text, image and slider, by object name.</summary>
+        /// <summary>The scene's name and each active text, image, slider and animation, by object name.</summary>
         public static string Show()
         {
             StringBuilder screen = new StringBuilder("scene: " + SceneManager.GetActiveScene().name + "\n");
@@ -123,6 +123,9 @@ namespace Example
                     screen.AppendLine("  " + go.name + ": " + text.text.Replace("\n", " | "));
                 if (image != null && image.enabled)
                     screen.AppendLine("  " + go.name + ": " + (image.sprite != null ? "sprite " + image.sprite.name : "fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture)));
+                Animator animator = go.GetComponent<Animator>();
+                if (animator != null && animator.enabled && animator.playingState != string.Empty)
+                    screen.AppendLine("  " + go.name + ": playing " + animator.playingState);
                 if (slider != null && slider.enabled)
                     screen.AppendLine("  " + go.name + ": slider " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
             }

@@ -164,6 +164,12 @@ namespace UnityEngine
             state = stateName;
         }
 
+        /// <summary>Host side: the state playing, as the screen shows it.</summary>
+        public string playingState
+        {
+            get { return state; }
+        }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             return new AnimatorStateInfo(state);
