@@ -40,14 +40,6 @@ namespace Example
                 case "show":
                     Console.Write(Show());
                     break;
-                case "where":
-                    for (int f = 0; f < int.Parse(words[2]); f++)
-                    {
-                        foreach (GameObject go in Engine.SceneObjects)
-                            if (go.name == words[1]) Console.WriteLine("  " + go.name + " " + go.transform.position + " rot " + go.transform.localEulerAngles.z + " active " + go.activeInHierarchy);
-                        Engine.Step();
-                    }
-                    break;
                 default:
                     Console.WriteLine("unknown command: " + words[0]);
                     break;

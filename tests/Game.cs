@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -10,7 +11,8 @@ namespace Tests
 {
     /// <summary>
     /// The game as the example runs it: Main is loaded once per process (SceneControl's first Awake
-    /// runs once), then each test plays from the menu with the input a user gives.
+    /// runs once), then each test plays from the menu with the input a user gives, with no medals
+    /// won and, but for the menu's tests, every sport open.
     /// </summary>
     public static class Game
     {
@@ -25,13 +27,16 @@ namespace Tests
             }
             UnityEngine.Random.InitState(seed);
             Time.timeScale = 1;
+            Input.acceleration = Vector3.zero;
+            GameManager.language = "En";
             Social.reportedScores.Clear();
             Social.reportedAchievements.Clear();
+            GameManager.numberOfGoldMedals = GameManager.numberOfSilverMedals = GameManager.numberOfBronzeMedals = 0;
+            GameManager.hasLiberatedWeightLifting = GameManager.hasLiberatedFencing = GameManager.hasLiberatedBoxe = scene != "Main";
             Commands.Click("SceneControl", "LoadScene", "Main");
             Commands.Wait(0.1f);
             if (scene != "Main")
             {
-                GameManager.hasLiberatedWeightLifting = GameManager.hasLiberatedFencing = GameManager.hasLiberatedBoxe = true;
                 Commands.Click("SceneControl", "LoadScene", scene);
                 Commands.Wait(0.1f);
             }
@@ -47,6 +52,23 @@ namespace Tests
                 shown[line.Substring(0, colon).Trim()] = line.Substring(colon + 2);
             }
             return shown;
+        }
+
+        /// <summary>What the phone's outputs and the platform services printed while the action ran.</summary>
+        public static string Output(Action action)
+        {
+            StringWriter writer = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(writer);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return writer.ToString();
         }
 
         public static string Shown(string name)

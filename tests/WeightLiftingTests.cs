@@ -1,0 +1,99 @@
+using Example;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Weightlifting: every tap lands on the lift's controls, anywhere on the screen.</summary>
+    public class WeightLiftingTests
+    {
+        private static void Begin()
+        {
+            Game.Open("WeightLifting");
+            Commands.Click("ControlGame", "Restart");
+            Commands.Wait(0.5f);
+        }
+
+        /// <summary>A tap shows the marker, which starts rising half a second later; a tap after the wait grabs.</summary>
+        private static void Grab(float wait)
+        {
+            Commands.Touch(640, 360);
+            Commands.Wait(0.5f + wait);
+            Commands.Touch(640, 360);
+            Commands.Wait(0.6f);
+        }
+
+        private static UnityEngine.GameObject GameObjectNamed(string name)
+        {
+            foreach (UnityEngine.GameObject go in UnityEngine.Engine.SceneObjects)
+            {
+                if (go.name == name)
+                    return go;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void ThreeAttemptsOfRisingLoadEndInTheSummary()
+        {
+            Begin();
+            Assert.Equal("5Kg", Game.Shown("Load"));
+            Grab(1.9f);
+            Commands.Touch(640, 360, 10);
+            Commands.Wait(0.1f);
+            Commands.Touch(640, 360, 10);
+            Assert.Equal("sprite Marker", Game.Shown("BalanceMarker"));
+            Assert.Contains("audio: DidItEn", Game.Output(() => Commands.Wait(7.5f)));
+            Commands.Wait(2);
+            Assert.Equal("20Kg", Game.Shown("Load"));
+
+            // A full tilt drives the balance marker into the red zone.
+            Grab(1.4f);
+            Commands.Touch(640, 360, 10);
+            Commands.Wait(0.1f);
+            Commands.Touch(640, 360, 10);
+            Commands.Tilt(1);
+            Assert.Contains("audio: FailEn", Game.Output(() => Commands.Wait(7.5f)));
+            Commands.Tilt(0);
+            Commands.Wait(2);
+            Assert.Equal("45Kg", Game.Shown("Load"));
+
+            Grab(0.9f);
+            Commands.Wait(10);
+            Assert.StartsWith("1st Try: ", Game.Shown("GameOverText"));
+            Assert.Contains("2nd Try: 0 points", Game.Shown("GameOverText"));
+        }
+
+        [Fact]
+        public void TheGrabScoresByTheMarkerHeightAndTheBaseZoneFails()
+        {
+            Begin();
+            Grab(1.5f);
+            float markerY = ((UnityEngine.RectTransform)GameObjectNamed("GrabMarker").transform).anchoredPosition.y;
+            Assert.Equal(UnityEngine.Mathf.RoundToInt(100 * (markerY - 10) / 175.8f).ToString(), Game.Shown("Score"));
+            Assert.True(markerY > 170);
+            Assert.Equal("playing LiftingWeight", Game.Shown("Player"));
+
+            Begin();
+            Grab(0.05f);
+            Commands.Wait(1);
+            Assert.Equal("playing Fail", Game.Shown("Player"));
+            Assert.Equal("0", Game.Shown("Score"));
+        }
+
+        [Fact]
+        public void TenTapsPassALiftPhaseAndTheCountStartsAgainForTheNext()
+        {
+            Begin();
+            Grab(1.5f);
+            Commands.Touch(640, 360, 9);
+            Assert.Equal("playing LiftingWeight", Game.Shown("Player"));
+            Commands.Touch(640, 360);
+            Assert.Equal("playing LiftPhaseTwo", Game.Shown("Player"));
+            // The tap that passes a phase counts once more, for the next phase.
+            Commands.Touch(640, 360, 8);
+            Assert.Equal("playing LiftPhaseTwo", Game.Shown("Player"));
+            Commands.Touch(640, 360);
+            Assert.Equal("playing BalanceCenter", Game.Shown("Player"));
+        }
+    }
+}
