@@ -43,23 +43,25 @@ public class SceneControl : MonoBehaviour
         int total = gold + GameManager.numberOfSilverMedals + GameManager.numberOfBronzeMedals;
         if (!GameManager.hasLiberatedWeightLifting && (gold >= 2 || total >= 6))
         {
-            GameManager.hasLiberatedWeightLifting = Unlock("hasLiberatedWeightLifting", "unlockLift");
+            GameManager.hasLiberatedWeightLifting = true;
+            Unlock("hasLiberatedWeightLifting", "unlockLift");
         }
         if (GameManager.hasLiberatedWeightLifting && !GameManager.hasLiberatedFencing && (gold >= 5 || total >= 12))
         {
-            GameManager.hasLiberatedFencing = Unlock("hasLiberatedFencing", "unlockFencing");
+            GameManager.hasLiberatedFencing = true;
+            Unlock("hasLiberatedFencing", "unlockFencing");
         }
         if (GameManager.hasLiberatedFencing && !GameManager.hasLiberatedBoxe && (gold >= 8 || total >= 21))
         {
-            GameManager.hasLiberatedBoxe = Unlock("hasLiberatedBoxe", "unlockBoxe");
+            GameManager.hasLiberatedBoxe = true;
+            Unlock("hasLiberatedBoxe", "unlockBoxe");
         }
     }
 
-    private bool Unlock(string flag, string achievement)
+    private void Unlock(string flag, string achievement)
     {
         PlayerPrefs.SetInt(flag, 1);
         GameManager.UnlockAchievement(achievement);
-        return true;
     }
 
     public void LoadScene(string name)

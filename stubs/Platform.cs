@@ -57,8 +57,7 @@ namespace UnityEngine
     public enum SystemLanguage
     {
         English,
-        Portuguese,
-        Unknown
+        Portuguese
     }
 
     public static class Application
@@ -134,8 +133,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public enum TimeScope
     {
-        Today,
-        Week,
         AllTime
     }
 }

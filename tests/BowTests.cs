@@ -8,16 +8,16 @@ namespace Tests
     /// <summary>Archery: the archer stands at pixel 172, 180; a drag back and down aims, the release shoots.</summary>
     public class BowTests
     {
-        public const string Bullseye = "172 180 12 95", Hit = "172 180 22 100", Miss = "172 180 2 90";
+        internal const string Bullseye = "172 180 12 95", Hit = "172 180 22 100", Miss = "172 180 2 90";
 
-        public static void Shoot(string drag, float seconds = 4)
+        internal static void Shoot(string drag, float seconds = 4)
         {
             float[] p = drag.Split(' ').Select(float.Parse).ToArray();
             Commands.Drag(p[0], p[1], p[2], p[3]);
             Commands.Wait(seconds);
         }
 
-        public static int ArrowsShown()
+        internal static int ArrowsShown()
         {
             return Game.Screen().Keys.Count(name => name.StartsWith("Arrow"));
         }
