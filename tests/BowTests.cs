@@ -8,7 +8,7 @@ namespace Tests
     /// <summary>Archery: the archer stands at pixel 172, 180; a drag back and down aims, the release shoots.</summary>
     public class BowTests
     {
-        internal const string Bullseye = "172 180 12 95", Hit = "172 180 22 100", Miss = "172 180 2 90";
+        internal const string Bullseye = "172 180 12 95", Hit = "172 180 22 100", Miss = "172 180 2 90", DeadCentre = "172 180 12 97";
 
         internal static void Shoot(string drag, float seconds = 4)
         {
@@ -44,6 +44,25 @@ namespace Tests
             Assert.Contains("audio: MissedShot", Game.Output(() => Shoot(Miss)));
             Assert.Equal("50", Game.Shown("Score"));
             Assert.Equal(arrows - 1, ArrowsShown());
+        }
+
+        [Fact]
+        public void ADeadCentreShotAddsTheHighScoreBonus()
+        {
+            Game.Open("Bow");
+            Shoot(DeadCentre, 3);
+            Assert.Equal("350", Game.Shown("Score"));
+        }
+
+        [Fact]
+        public void SomeNewTargetsMove()
+        {
+            Game.Open("Bow", 4);
+            Shoot(Bullseye, 3);
+            Transform target = Engine.SceneObjects.Single(go => go.name == "MovingTarget(Clone)").GetComponentInChildren<BowAndArrow.Target>().transform;
+            float y = target.position.y;
+            Commands.Wait(0.5f);
+            Assert.NotEqual(y, target.position.y);
         }
     }
 }

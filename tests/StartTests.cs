@@ -8,8 +8,11 @@ namespace Tests
     /// <summary>The start, as a user runs it: the example program in its own process, with a saved game.</summary>
     public class StartTests
     {
-        private static string Run(string prefs, string script)
+        /// <summary>Runs the example on a saved game; gives what it printed, and the saved game after.</summary>
+        private static string Run(string saved, string script, out string savedAfter)
         {
+            string prefs = Path.GetTempFileName();
+            File.WriteAllText(prefs, saved);
             ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
             start.ArgumentList.Add("--prefs");
@@ -20,6 +23,8 @@ namespace Tests
                 example.StandardInput.Close();
                 string output = example.StandardOutput.ReadToEnd();
                 example.WaitForExit();
+                savedAfter = File.ReadAllText(prefs);
+                File.Delete(prefs);
                 return output;
             }
         }
@@ -27,9 +32,8 @@ namespace Tests
         [Fact]
         public void SavedMedalsAndUnlockedSportsAreLoaded()
         {
-            string prefs = Path.GetTempFileName();
-            File.WriteAllText(prefs, "goldMedals=1\nsilverMedals=2\nbronzeMedals=0\nhasLiberatedWeightLifting=1\n");
-            string output = Run(prefs, "click RankMedal Activate\nshow\nclick SceneControl LoadScene WeightLifting\nwait 0.1\n");
+            string saved;
+            string output = Run("goldMedals=1\nsilverMedals=2\nbronzeMedals=0\nhasLiberatedWeightLifting=1\n", "click RankMedal Activate\nshow\nclick SceneControl LoadScene WeightLifting\nwait 0.1\n", out saved);
             Assert.Contains("GoldMedals: 1\n  SilverMedals: 2\n  BronzeMedals: 0", output);
             Assert.Matches("UnlockGoal: (Get|Consiga) 5", output);
             Assert.Contains("scene: WeightLifting", output);
@@ -39,12 +43,11 @@ namespace Tests
         [Fact]
         public void SavedMedalsThatReachAGoalUnlockItsSport()
         {
-            string prefs = Path.GetTempFileName();
-            File.WriteAllText(prefs, "goldMedals=0\nsilverMedals=3\nbronzeMedals=3\n");
-            string output = Run(prefs, "show\n");
+            string saved;
+            string output = Run("goldMedals=0\nsilverMedals=3\nbronzeMedals=3\n", "show\n", out saved);
             Assert.Contains("achievement reported: unlockLift", output);
             Assert.DoesNotContain("unlockFencing", output);
-            Assert.Contains("hasLiberatedWeightLifting=1", File.ReadAllText(prefs));
+            Assert.Contains("hasLiberatedWeightLifting=1", saved);
         }
     }
 }

@@ -13,6 +13,7 @@ namespace Example
         {
             MainCamera();
             Make("SceneControl").AddComponent<SceneControl>();
+            Make("GameManager").AddComponent<GameManager>();
             GameObject menu = Make("Menu", null, 0, 0, typeof(RectTransform));
             Label("Title", menu, "Sports");
 
