@@ -1,4 +1,6 @@
+using System.Linq;
 using Example;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -20,16 +22,6 @@ namespace Tests
             Commands.Wait(0.5f + wait);
             Commands.Touch(640, 360);
             Commands.Wait(0.6f);
-        }
-
-        private static UnityEngine.GameObject GameObjectNamed(string name)
-        {
-            foreach (UnityEngine.GameObject go in UnityEngine.Engine.SceneObjects)
-            {
-                if (go.name == name)
-                    return go;
-            }
-            return null;
         }
 
         [Fact]
@@ -68,8 +60,8 @@ namespace Tests
         {
             Begin();
             Grab(1.5f);
-            float markerY = ((UnityEngine.RectTransform)GameObjectNamed("GrabMarker").transform).anchoredPosition.y;
-            Assert.Equal(UnityEngine.Mathf.RoundToInt(100 * (markerY - 10) / 175.8f).ToString(), Game.Shown("Score"));
+            float markerY = ((RectTransform)Engine.SceneObjects.First(go => go.name == "GrabMarker").transform).anchoredPosition.y;
+            Assert.Equal(Mathf.RoundToInt(100 * (markerY - 10) / 175.8f).ToString(), Game.Shown("Score"));
             Assert.True(markerY > 170);
             Assert.Equal("playing LiftingWeight", Game.Shown("Player"));
 
