@@ -16,8 +16,9 @@ namespace UnityEngine
             {
                 foreach (GameObject go in Engine.Objects)
                 {
-                    if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>() != null)
-                        return go.GetComponent<Camera>();
+                    Camera camera = go.GetComponent<Camera>();
+                    if (camera != null && go.tag == "MainCamera" && go.activeInHierarchy)
+                        return camera;
                 }
                 return null;
             }

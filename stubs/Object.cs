@@ -41,8 +41,9 @@ namespace UnityEngine
         {
             foreach (GameObject go in Engine.Objects)
             {
-                if (go.activeInHierarchy && go.GetComponent<T>() != null)
-                    return go.GetComponent<T>();
+                T found = go.GetComponent<T>();
+                if (found != null && go.activeInHierarchy)
+                    return found;
             }
             return null;
         }
@@ -73,11 +74,6 @@ namespace UnityEngine
             ownTransform = Array.IndexOf(types, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();
             ownTransform.gameObject = this;
             components.Add(ownTransform);
-            foreach (Type type in types)
-            {
-                if (type != typeof(RectTransform))
-                    AddComponent(type);
-            }
             Engine.Objects.Add(this);
         }
 
@@ -109,14 +105,9 @@ namespace UnityEngine
         }
 
         /// <summary>Host side: adds a component while the scene is laid out; Awake waits for the scene to be loaded.</summary>
-        public T AddComponent<T>() where T : Component
+        public T AddComponent<T>() where T : Component, new()
         {
-            return (T)AddComponent(typeof(T));
-        }
-
-        public Component AddComponent(Type type)
-        {
-            Component component = (Component)Activator.CreateInstance(type, true);
+            T component = new T();
             component.gameObject = this;
             components.Add(component);
             return component;
