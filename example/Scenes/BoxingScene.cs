@@ -16,9 +16,8 @@ namespace Example
         {
             MainCamera();
             GameObject ui = Make("Canvas", null, 0, 0, typeof(RectTransform));
-            GameObject difficulty = Make("DifficultyPanel", ui, 0, 0, typeof(RectTransform));
-            Label("ChooseDifficulty", difficulty, "1 2 3");
-            GameObject count = Inactive(Label("Countdown", ui).gameObject);
+            GameObject difficulty = DifficultyPanel(ui);
+            ControlCont count = Countdown(ui);
             GameOverControl gameOver = GameUI(ui, 20, 45, 70);
 
             GameObject player = Make("Player", null, -1.5f, -1);
@@ -37,7 +36,7 @@ namespace Example
             Set(enemyScript, "guardBreakParticle", Make("GuardBreakParticle", enemy).AddComponent<ParticleSystem>());
 
             ControlGame control = Make("Controlers").AddComponent<ControlGame>();
-            Set(control, "refControlCount", count.AddComponent<ControlCont>());
+            Set(control, "refControlCount", count);
             Set(control, "difficultyPanel", difficulty);
             Set(control, "refGameOver", gameOver);
             Set(control, "refPlayerScript", playerScript);

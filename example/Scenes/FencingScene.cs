@@ -16,10 +16,9 @@ namespace Example
         {
             MainCamera();
             GameObject ui = Make("Canvas", null, 0, 0, typeof(RectTransform));
-            GameObject difficulty = Make("DifficultyPanel", ui, 0, 0, typeof(RectTransform));
-            Label("ChooseDifficulty", difficulty, "1 2 3");
+            GameObject difficulty = DifficultyPanel(ui);
             GameObject hud = Make("HUD", ui, 0, 0, typeof(RectTransform));
-            GameObject count = Inactive(Label("Countdown", ui).gameObject);
+            ControlCont count = Countdown(ui);
             GameOverControl gameOver = GameUI(ui, 10, 25, 40);
             ControlIntputs inputs = Make("Inputs").AddComponent<ControlIntputs>();
 
@@ -40,7 +39,7 @@ namespace Example
 
             ControlGame control = Make("Controls").AddComponent<ControlGame>();
             Set(playerScript, "refControlGame", control);
-            Set(control, "refCount", count.AddComponent<ControlCont>());
+            Set(control, "refCount", count);
             Set(control, "refPlayer", playerScript);
             Set(control, "refEnemy", enemyScript);
             Set(control, "scorePlayerText", Label("PlayerScore", hud, "00"));

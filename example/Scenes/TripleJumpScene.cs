@@ -16,7 +16,7 @@ namespace Example
         public static void Build()
         {
             GameObject ui = Make("Canvas", null, 0, 0, typeof(RectTransform));
-            GameObject count = Inactive(Label("Countdown", ui).gameObject);
+            ControlCont count = Countdown(ui);
             GameOverControl gameOver = GameUI(ui, 13, 15, 16);
             ControlIntputs inputs = Make("Inputs").AddComponent<ControlIntputs>();
 
@@ -29,7 +29,7 @@ namespace Example
             Set(hud, "runSlider", Slider("RunSlider", hudObject));
 
             ControlGame control = Make("ControlGame").AddComponent<ControlGame>();
-            Set(control, "refCount", count.AddComponent<ControlCont>());
+            Set(control, "refCount", count);
             Set(control, "refHUD", hud);
             Set(control, "refGameOver", gameOver);
 
