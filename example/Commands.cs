@@ -100,7 +100,10 @@ namespace Example
             Engine.Run(seconds);
         }
 
-        /// <summary>The scene's name and each active text, image, slider and animation, by object name.</summary>
+        /// <summary>
+        /// The scene's name and each active text, image, sprite (its screen pixel and size), slider and
+        /// animation, by object name.
+        /// </summary>
         public static string Show()
         {
             StringBuilder screen = new StringBuilder("scene: " + SceneManager.GetActiveScene().name + "\n");
@@ -115,6 +118,12 @@ namespace Example
                     screen.AppendLine("  " + go.name + ": " + text.text.Replace("\n", " | "));
                 if (image != null && image.enabled)
                     screen.AppendLine("  " + go.name + ": " + (image.sprite != null ? "sprite " + image.sprite.name : "fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture)));
+                SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+                if (sprite != null && sprite.enabled)
+                {
+                    Vector3 pixel = Camera.main.WorldToScreenPoint(go.transform.position);
+                    screen.AppendLine(string.Format(CultureInfo.InvariantCulture, "  {0}: at {1:0}, {2:0}, size {3:0.00}", go.name, pixel.x, pixel.y, go.transform.lossyScale.x));
+                }
                 Animator animator = go.GetComponent<Animator>();
                 if (animator != null && animator.enabled && animator.playingState != string.Empty)
                     screen.AppendLine("  " + go.name + ": playing " + animator.playingState);

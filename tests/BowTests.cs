@@ -1,6 +1,5 @@
 using System.Linq;
 using Example;
-using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -19,7 +18,7 @@ namespace Tests
 
         internal static int ArrowsShown()
         {
-            return Game.Screen().Keys.Count(name => name.StartsWith("Arrow"));
+            return Game.Screen().Keys.Count(name => name.StartsWith("Arrow") && !name.EndsWith("(Clone)"));
         }
 
         [Fact]
@@ -30,8 +29,17 @@ namespace Tests
             Assert.Contains("audio: GreatHitEn", output);
             Assert.Equal("200", Game.Shown("Score"));
             Assert.Equal(10, ArrowsShown());
-            GameObject target = Engine.SceneObjects.Single(go => go.name.EndsWith("Target(Clone)"));
-            Assert.Equal(0.99f, (target.GetComponent<BowAndArrow.Target>() ?? target.GetComponentInChildren<BowAndArrow.Target>()).transform.lossyScale.x, 3);
+            Assert.EndsWith("size 0.99", Game.Shown("Target(Clone)"));
+        }
+
+        [Fact]
+        public void AShotAimedAtTheNewTargetWhereShowPutsItHitsIt()
+        {
+            Game.Open("Bow");
+            Shoot(Hit);
+            Assert.Equal("at 762, 251, size 0.99", Game.Shown("Target(Clone)"));
+            Shoot("172 180 30 110");
+            Assert.Equal("250", Game.Shown("Score"));
         }
 
         [Fact]
@@ -59,10 +67,9 @@ namespace Tests
         {
             Game.Open("Bow", 4);
             Shoot(Bullseye, 3);
-            Transform target = Engine.SceneObjects.Single(go => go.name == "MovingTarget(Clone)").GetComponentInChildren<BowAndArrow.Target>().transform;
-            float y = target.position.y;
+            string shown = Game.Shown("Target");
             Commands.Wait(0.5f);
-            Assert.NotEqual(y, target.position.y);
+            Assert.NotEqual(shown, Game.Shown("Target"));
         }
     }
 }
