@@ -75,7 +75,7 @@ public class ControlIntputs : MonoBehaviour
 
     public void ControlForceAngleIndicator(int fingerID, GameObject indicator, GameObject baseObject, Vector2 initialPosTouch, bool isBowAndArrow)
     {
-        touchPos = Input.GetTouch(fingerID).position;
+        touchPos = System.Array.Find(Input.touches, touch => touch.fingerId == fingerID).position;
         objectPos = Camera.main.WorldToScreenPoint(baseObject.transform.position);
 
         // Ignores touches not at least 10 pixels left of the base object.
@@ -108,7 +108,7 @@ public class ControlIntputs : MonoBehaviour
 
     private float CalculateForce(int id, GameObject baseObj, Vector2 initialPos)
     {
-        Vector2 currentPos = Input.GetTouch(id).position;
+        Vector2 currentPos = System.Array.Find(Input.touches, touch => touch.fingerId == id).position;
 
         //find the distance of the drag
         float tempPercentage = Vector3.Magnitude(initialPos - currentPos) / 100;
@@ -145,8 +145,9 @@ public class ControlIntputs : MonoBehaviour
             {
                 touchInitialPositions[touch.fingerId] = touch.position;
                 TouchInfo ti = new TouchInfo(touch.fingerId, touch.position);
-                // Every new touch is stored in the list until it makes a swipe; a short tap stays
-                // in the list.
+                // Every new touch is stored in the list until it makes a swipe; it replaces an
+                // earlier entry of the same finger, such as a short tap that made none.
+                listOfTouches.RemoveAll(old => old.TouchID == touch.fingerId);
                 listOfTouches.Add(ti);
             }
         }

@@ -49,17 +49,19 @@ public class GameOverControl : MonoBehaviour
     public void Activate(int[] scores, bool highestScoreOnly, string gameOverText)
     {
         int finalMedal = 0;
+        int best = 0;
         for (int i = 0; i < scores.Length; i++)
         {
             int medal = CheckMedal(scores[i]);
-            // When highestScoreOnly is set, a score whose medal is not higher falls into the else
-            // branch and is added to the total.
-            if (highestScoreOnly && medal > finalMedal)
+            // When highestScoreOnly is set, the best score gives the medal value and the text;
+            // otherwise the medals are added and the last score is shown.
+            if (highestScoreOnly && scores[i] >= scores[best])
             {
+                best = i;
                 finalMedal = medal;
                 scoreDisplay.text = string.Format("Você fez {0} pontos!", scores[i].ToString());
             }
-            else
+            else if (!highestScoreOnly)
             {
                 finalMedal += medal;
                 scoreDisplay.text = string.Format("Você fez {0} pontos!", scores[i].ToString());

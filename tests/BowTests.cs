@@ -1,5 +1,6 @@
 using System.Linq;
 using Example;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -52,6 +53,32 @@ namespace Tests
             Assert.Contains("audio: MissedShot", Game.Output(() => Shoot(Miss)));
             Assert.Equal("50", Game.Shown("Score"));
             Assert.Equal(arrows - 1, ArrowsShown());
+        }
+
+        private static void Frame(params Touch[] touches)
+        {
+            Input.SetTouches(touches);
+            Engine.Step();
+        }
+
+        private static Touch Finger(int id, float x, float y, TouchPhase phase)
+        {
+            return new Touch { fingerId = id, position = new Vector2(x, y), phase = phase };
+        }
+
+        [Fact]
+        public void ASecondFingerAimsAndShootsAfterTheFirstIsLifted()
+        {
+            Game.Open("Bow");
+            Frame(Finger(0, 640, 600, TouchPhase.Began));
+            Frame(Finger(0, 640, 600, TouchPhase.Stationary), Finger(1, 172, 180, TouchPhase.Began));
+            Frame(Finger(0, 640, 600, TouchPhase.Ended), Finger(1, 172, 180, TouchPhase.Stationary));
+            for (int i = 1; i <= 9; i++)
+                Frame(Finger(1, 172 - 160 * i / 9f, 180 - 85 * i / 9f, TouchPhase.Moved));
+            Frame(Finger(1, 12, 95, TouchPhase.Ended));
+            Input.SetTouches();
+            Commands.Wait(3);
+            Assert.Equal("200", Game.Shown("Score"));
         }
 
         [Fact]

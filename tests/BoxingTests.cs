@@ -66,7 +66,8 @@ namespace Tests
             Begin();
             Fight(2000);
             Commands.Wait(7);
-            Assert.StartsWith("Successful strikes", Game.Shown("GameOverText"));
+            // Difficulty 1, picked after the scene started, gives the enemy 12 HP.
+            Assert.StartsWith("Successful strikes: 12 |", Game.Shown("GameOverText"));
         }
     }
 }

@@ -45,6 +45,10 @@ namespace Tests
             Commands.Wait(1);
             Commands.Drag(500, 300, 620, 300, 0.2f);
             Assert.Equal("playing idle", Game.Shown("Player"));
+            // A touch that made no swipe is not carried into the finger's next touch.
+            Commands.Wait(1);
+            Commands.Drag(800, 300, 810, 300, 0.2f);
+            Assert.Equal("playing idle", Game.Shown("Player"));
         }
 
         [Fact]

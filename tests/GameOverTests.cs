@@ -35,6 +35,11 @@ namespace Tests
             Assert.Equal(new[] { "goldArrow" }, Social.reportedAchievements);
             gameOver.Activate(150, "");
             Assert.Equal("sprite NoMedal", Game.Shown("Medal"));
+            // With the highest score only, the best score gives the medal value and the text.
+            Social.reportedScores.Clear();
+            gameOver.Activate(new[] { 900, 500 }, true, "");
+            Assert.Equal(3, Social.reportedScores[0].Value);
+            Assert.Equal("Você fez 900 pontos!", Game.Shown("GameOverText"));
         }
 
         [Fact]

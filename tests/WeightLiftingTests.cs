@@ -52,7 +52,9 @@ namespace Tests
             Grab(0.9f);
             Commands.Wait(10);
             Assert.StartsWith("1st Try: ", Game.Shown("GameOverText"));
-            Assert.Contains("2nd Try: 0 points", Game.Shown("GameOverText"));
+            // The failed second attempt had points from its grab; none of them stay in the total.
+            int[] points = Game.Shown("GameOverText").Split(' ').Where(word => int.TryParse(word, out _)).Select(int.Parse).ToArray();
+            Assert.Equal(new[] { points[0], 0, points[2], points[0] + points[2] }, points);
         }
 
         [Fact]
@@ -77,15 +79,19 @@ namespace Tests
         {
             Begin();
             Grab(1.5f);
+            int grabbed = int.Parse(Game.Shown("Score"));
             Commands.Touch(640, 360, 9);
             Assert.Equal("playing LiftingWeight", Game.Shown("Player"));
             Commands.Touch(640, 360);
             Assert.Equal("playing LiftPhaseTwo", Game.Shown("Player"));
+            int firstPhase = int.Parse(Game.Shown("Score")) - grabbed;
             // The tap that passes a phase counts once more, for the next phase.
             Commands.Touch(640, 360, 8);
             Assert.Equal("playing LiftPhaseTwo", Game.Shown("Player"));
             Commands.Touch(640, 360);
             Assert.Equal("playing BalanceCenter", Game.Shown("Player"));
+            // Each phase scores by its own time: as quick as the first, the second scores as much.
+            Assert.Equal(firstPhase, int.Parse(Game.Shown("Score")) - grabbed - firstPhase);
         }
     }
 }

@@ -106,7 +106,7 @@ namespace BowAndArrow
             // While paused, or while the last arrow is still unresolved, presses are ignored.
             if (SceneControl.paused || !canShoot)
                 return;
-            initialTouchPos = Input.GetTouch(idFinger).position;
+            initialTouchPos = System.Array.Find(Input.touches, touch => touch.fingerId == idFinger).position;
             this.idFinger = idFinger;
             forceIndicator.SetActive(true);
             isBeingPressed = true;

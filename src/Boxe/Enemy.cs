@@ -51,6 +51,8 @@ namespace Boxe
         public void SetDifficulty(int value)
         {
             difficulty = value;
+            // The difficulty is picked after the scene has started, so HP and MAX_HP are set again.
+            Start();
         }
 
         // Update is called once per frame

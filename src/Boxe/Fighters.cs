@@ -59,7 +59,7 @@ namespace Boxe
 
         protected void Start()
         {
-            // The maximum is captured from _HP at start, so any HP set later does not change it.
+            // The maximum is captured from _HP at start; Enemy starts again when its difficulty is set.
             _MAX_HP = _HP;
             refControlGame = GameObject.Find("Controlers").GetComponentInChildren<ControlGame>();
             refSound = GetComponent<SoundEvent>();

@@ -50,8 +50,7 @@ namespace Fencing {
 			currentPlayerState = refPlayer.CurrentState;
 			//allways attack if player is in his guardBreak
 			if (currentPlayerState == "guardBreak") {
-				// Attacks are certain while the player is guard-broken, but DecideAction still
-				// only attacks when the player is idle.
+				// Attacks are certain while the player is guard-broken.
 				chanceToAttack = 1;
 			} else {
 				chanceToAttack = defautChanceToAttack;
@@ -102,8 +101,8 @@ namespace Fencing {
 				CancelInvoke ("DecideAction");
 				return;
 			}
-			//only can decide actions if the player is doing nothing
-			if (refPlayer.CurrentState == "idle" && CanDoAction (chanceToAttack)) {
+			//only can decide actions if the player is doing nothing or has his guard broken
+			if ((refPlayer.CurrentState == "idle" || refPlayer.CurrentState == "guardBreak") && CanDoAction (chanceToAttack)) {
 				int actionIndex = Random.Range (0,2);
 				if (actionIndex == 0) {
 					currentState = "attack";

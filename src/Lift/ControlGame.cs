@@ -237,6 +237,7 @@ namespace Lift {
 				partialScores[difficulty-1] += partialScore;
 				//prepares to start the next phase
 				isLifting = false;
+				timeLifting = 0;
 				//starts the next phase
 				refPlayer.DefineState (nextPhase);
 			}
@@ -313,8 +314,8 @@ namespace Lift {
 			// Clears the flag a lost or won attempt set, before the next scene reads it.
 			SceneControl.gameOver = false;
 			if (hasLost) {
-				// A failed attempt keeps nothing in its slot, though totalScore still has those
-				// points.
+				// A failed attempt keeps nothing, in its slot or in totalScore.
+				totalScore -= partialScores[difficulty-1];
 				partialScores[difficulty-1] = 0;
 			}
 			// The third attempt shows the summary; earlier ones raise difficulty and reload the
