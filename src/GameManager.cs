@@ -19,10 +19,7 @@ public class GameManager : MonoBehaviour
     private const string TWITTER_ADDRESS = "http://twitter.com/intent/tweet";
     private const string TWEET_LANGUAGE = "pt";
 
-    public static System.Int32 desiredFrameRate = 30;
-    static System.Action<System.Boolean> resultCallback;
-
-    static Dictionary<string, int> idCache;
+    public static int desiredFrameRate = 30;
 
     public static string currentSport;
     public static int numberOfGoldMedals = 0;

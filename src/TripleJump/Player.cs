@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 namespace TripleJump
 {
@@ -43,7 +42,6 @@ namespace TripleJump
         private float offSetJump = 2.9f;
         private bool showFeedback;
         private bool hasOffset;
-        static Dictionary<string, int> jy;
 
         // Use this for initialization
         void Start()
