@@ -44,7 +44,7 @@ public class ControlIntputs : MonoBehaviour
     void GetTouch(Vector2 wp, int fingerId)
     {
         Ray ray = Camera.main.ScreenPointToRay(wp);
-        RaycastHit hit = new RaycastHit();
+        RaycastHit hit;
 
         if (Physics.Raycast(ray, out hit))
         {
@@ -86,7 +86,6 @@ public class ControlIntputs : MonoBehaviour
         touchPos.y = touchPos.y - objectPos.y;
         mouseDir = touchPos - baseObject.transform.position;
         angle = Mathf.Atan2(touchPos.y, touchPos.x) * Mathf.Rad2Deg;
-        float radAngle = angle * Mathf.Deg2Rad;
 
         //indicator
         if (isBowAndArrow)

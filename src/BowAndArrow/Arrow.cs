@@ -73,7 +73,7 @@ namespace BowAndArrow
         {
             // A bullseye is worth 200 and the outer ring 50; Player treats any score above 100 as
             // a bullseye.
-            int score = bullsEye ? 200 : 50;
+            int score = bullsEye ? 200 : pointsByNormalHit;
             refPlayer.Hit(score);
 
             refBody.isKinematic = true;

@@ -72,8 +72,6 @@ namespace Boxe
             // yields NaN.
             int dodgeRate = Mathf.RoundToInt(((float)refEnemyScript.dodgeCounter / refEnemyScript.attackCounter) * 100);
 
-            int countMissed = refPlayerScript.MAX_HP - refPlayerScript.HP;
-
             string resume = GameManager.language == "Pt" ?
                 string.Format("Golpes acertados: {0}\nEsquivas: {1}%\n\nPontuação Total: {2}", numberOfStrikes, dodgeRate, score)
                 : string.Format("Successful strikes: {0}\nDodge Rate: {1}%\n\nTotal Score: {2}", numberOfStrikes, dodgeRate, score);

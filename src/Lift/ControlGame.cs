@@ -103,7 +103,7 @@ namespace Lift {
 			//set the updated values of the amount of kg that the player will lift
 			balanceText.enabled = true;
 			// Shown load grows with the square of difficulty: 5, 20, 45 Kg.
-			balanceText.text = ((5*difficulty*difficulty)).ToString() + "Kg";
+			balanceText.text = (5*difficulty*difficulty).ToString() + "Kg";
 			//the greater the difficulty, slinghtty lesser will be the bad zone
 			balanceModifier = (60/(4-difficulty));
 			//updates the image of the bad zone on the balanceBar
@@ -266,7 +266,7 @@ namespace Lift {
 					Fail ();
 				} else {
 					//if not, continue on the process
-					int partialScoreM = (int)partialScore*difficulty;
+					int partialScoreM = partialScore*difficulty;
 					totalScore += partialScoreM;
 					partialScores [difficulty-1] += partialScoreM;
 				}

@@ -137,7 +137,7 @@ namespace Lift {
 		/// <param name="currentPhase">Current phase.</param>
 		public bool ControlLiftAnimation(int touches,int currentPhase){
 			//The animation plays acording to the the times the player should tape the screen on the current phase of the lift,constistenly
-			float relativeSpeed = (float)touches/(float)numberOfTouchPhases [currentPhase]; 
+			float relativeSpeed = (float)touches/numberOfTouchPhases [currentPhase]; 
 			relativeSpeed = Mathf.Round (relativeSpeed * 100)/100;
 			switch (currentPhase) {
 			case 0:
