@@ -41,9 +41,9 @@ public class ControlIntputs : MonoBehaviour
 
     }
 
-    void GetTouch(Vector2 wp, int fingerId)
+    void GetTouch(Vector2 screenPosition, int fingerId)
     {
-        Ray ray = Camera.main.ScreenPointToRay(wp);
+        Ray ray = Camera.main.ScreenPointToRay(screenPosition);
         RaycastHit hit;
 
         if (Physics.Raycast(ray, out hit))

@@ -148,13 +148,13 @@ namespace Fencing {
 			if (finalScore > 35) {
 				refGameOver.GetComponent<SoundEvent> ().PlayEffect ("Victory");
 			}
-			string randString = GameManager.language == "Pt" ?
+			string summary = GameManager.language == "Pt" ?
 				string.Format("Pontos feitos: {0}\nPontos do adversário: {1}\nTempo restante: {2}\n\nPontuação Total: {3}\n",
 					playerScore,enemyScore,DefineTimerText(),finalScore) :
 				string.Format("Your score: {0}\nOpponent's score: {1}\nTime Left: {2}\n\nTotal Score: {3}\n",
 					playerScore,enemyScore,DefineTimerText(),finalScore);
 
-			refGameOver.Activate (finalScore,randString);
+			refGameOver.Activate (finalScore,summary);
 		}
 
 		private void DefineScoreText(int score,Text text){

@@ -92,8 +92,7 @@ namespace Fencing {
 			currentTime += Time.deltaTime;
 			// The fraction passes 1 on the last frame; Lerp clamps it, so the fighter lands
 			// exactly on finalPos.
-			Vector3 lerpAmount = Vector3.Lerp (initialPos, finalPos, currentTime / timeToMove);
-			transform.position = lerpAmount;
+			transform.position = Vector3.Lerp (initialPos, finalPos, currentTime / timeToMove);
 			//change the animation when he reaches the max distance that he should go during the attack
 			if (currentTime >= timeToMove) {
 				isMoving = false;

@@ -321,13 +321,13 @@ namespace Lift {
 			// The third attempt shows the summary; earlier ones raise difficulty and reload the
 			// scene for the next attempt.
 			if (difficulty == 3) {
-				string randString = GameManager.language == "Pt" ?
+				string summary = GameManager.language == "Pt" ?
 					string.Format("Tentativa 1: {0} pontos\nTentativa 2: {1} pontos\nTentativa 3: {2} pontos\n\nPontuação Total: {3}",
 						partialScores[0],partialScores[1],partialScores[2],totalScore) :
 					string.Format("1st Try: {0} points\n2nd Try: {1} points\n3rd Try: {2} points\n\nTotal Score: {3}",
 						partialScores[0],partialScores[1],partialScores[2],totalScore);
 				balanceText.enabled = false;
-				refGameOver.Activate (totalScore,randString);
+				refGameOver.Activate (totalScore,summary);
 				ClearScore ();
 			} else {
 				difficulty += 1;

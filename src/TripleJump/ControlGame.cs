@@ -73,12 +73,12 @@ namespace TripleJump
                 if (jump > best)
                     best = jump;
             }
-            string randString = GameManager.language == "Pt" ?
+            string summary = GameManager.language == "Pt" ?
                 string.Format("Tentativa 1: {0} m\nTentativa 2: {1} m\nTentativa 3: {2} m\n\nMelhor salto: {3} m",
                     tries[0], tries[1], tries[2], best) :
                 string.Format("1st Try: {0} m\n2nd Try: {1} m\n3rd Try: {2} m\n\nBest Jump: {3} m",
                     tries[0], tries[1], tries[2], best);
-            refGameOver.Activate(best, randString);
+            refGameOver.Activate(best, summary);
             ClearScore();
         }
 

@@ -22,7 +22,7 @@ namespace TripleJump
         /// </summary>
         private float[] maxXJumpDistance = new float[] { 8.7f, 0, 12.22f };
         private float runSpeed = 0.10f;
-        private float maxRunSpeed = 0.10f;
+        private float moveSpeed = 0.10f;
         /// <summary>
         /// States run "prepare", "run" or "runLocked", "jump1" to "jump3", then "end"; Update only
         /// acts on run, runLocked and the jump states.
@@ -178,13 +178,13 @@ namespace TripleJump
 
             // The runner moves at half the stored speed, scaled to the frame rate so distance per
             // second does not depend on fps.
-            maxRunSpeed = runSpeed * 0.5f;
-            this.dashFeedback.startSpeed = maxRunSpeed * 10f;
+            moveSpeed = runSpeed * 0.5f;
+            this.dashFeedback.startSpeed = moveSpeed * 10f;
 
-            if(maxRunSpeed > 0.15f && !this.dashFeedback.isPlaying)
+            if(moveSpeed > 0.15f && !this.dashFeedback.isPlaying)
                 this.dashFeedback.Play();
 
-            transform.position = new Vector3(transform.position.x + maxRunSpeed * Time.deltaTime * GameManager.desiredFrameRate, transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x + moveSpeed * Time.deltaTime * GameManager.desiredFrameRate, transform.position.y, transform.position.z);
             if (canJump)
             {
                 Swipe currentSwipe = controlInput.GetSwipe(true);
